@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using OxyPlot;
 using OxyPlot.Series;
-using InterceptKeysNamespace;
-using WindowsInput;
-using WindowsInput.Native;
 using Timers = System.Timers;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Http;

@@ -1,0 +1,4 @@
+namespace Rulette
+{
+    public enum BetType { number, column, dozen }
+}
