@@ -12,27 +12,25 @@ namespace Rulette
 
         private string btnBet = "X";
         /// <summary>
-        /// Plain CLR property rather than a dependency property, so it cannot be a binding target
-        /// and raises no change notification when set.
+        /// Plain CLR property rather than a dependency property: the setter writes the text
+        /// straight into its TextBlock.
         /// </summary>
         public string BtnName 
             {
                 get => btnName;              
-                set => btnName = value;              
+                set => NameBlock.Text = btnName = value;              
             }
         public string BtnBet
         {
             get => btnBet;
-            set => btnBet = value;
+            set => BetBlock.Text = btnBet = value;
         }
         
-        /// <summary>
-        /// The XAML gives both TextBlocks no text; nothing shown here copies BtnName or BtnBet into
-        /// them.
-        /// </summary>
         public InBetRouletteButtonControl()
         {
             InitializeComponent();
+            NameBlock.Text = btnName;
+            BetBlock.Text = btnBet;
         }
     }
 }
