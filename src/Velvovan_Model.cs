@@ -337,7 +337,7 @@ namespace Rulette
                     InfoString = "Текущий номер не попал в выборку, продолжаем перебор логобазы.";
                     i++;
                 }
-            } while (i < VelvovanTabs.logs.Length - 1 & !logbaseDone);
+            } while (i < VelvovanTabs.logs.Length & !logbaseDone);
 
             InfoString = "Логобаза не найдена";
 

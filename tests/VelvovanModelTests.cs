@@ -11,6 +11,7 @@ namespace Rulette.Tests
 
         [Theory]
         [InlineData(9, 0, false, 2)]
+        [InlineData(4, 0, false, -10)] // only the last offset fits
         [InlineData(0, 12, false, 0)]
         [InlineData(1, 7, false, 1)]
         [InlineData(1, 7, true, 2)] // 7 + 1 = 8 lies in the zero zone
