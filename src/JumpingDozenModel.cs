@@ -367,13 +367,13 @@ namespace Rulette
                 if (ind != indNext)
                     return false;
             }
-            // Rows are indexed from the unfiltered history, which is never shorter than Statistic,
-            // so the indices stay at 0 or above.
+            // Grid rows follow the unfiltered history, so colouring starts at the row of the run's
+            // earliest entry; zero rows inside the run hold no 1 and stay grey.
             var dgv = DgvCol;
             if (t == dozenType.dozens) dgv = DgvDoz;
             //выставляем цвета совпадающих ячеек
-            for (int i = 0; i < numberLimit + 2; i++)
-                foreach (DataGridViewCell cell in dgv.Rows[dozStatistic.Count - 1 - i].Cells)
+            for (int i = dozStatistic.LastIndexOf(Statistic[num - numberLimit - 1]); i < dozStatistic.Count; i++)
+                foreach (DataGridViewCell cell in dgv.Rows[i].Cells)
                 {
                     if (cell.ColumnIndex < 3 && (int)cell.Value == 1)
                         cell.Style.BackColor = System.Drawing.Color.Red;
