@@ -55,7 +55,7 @@ namespace Rulette
         public Bet CurrentBet
         {
             get { return currentBet; }
-            set { currentBet = value;  OnPropertyChanged("Bet"); }
+            set { currentBet = value;  OnPropertyChanged("CurrentBet"); }
         }
 
         public string AlgName
