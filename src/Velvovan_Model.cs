@@ -505,13 +505,13 @@ namespace Rulette
             // MemberwiseClone shares prms, info, progressionAr and the PropertyChanged subscribers
             // with the original. The histories and bets are copied so that NextNumber on the clone
             // does not alter the original's state.
-            var car = (Velvovan_Model)this.MemberwiseClone();
+            var copy = (Velvovan_Model)this.MemberwiseClone();
 
-            car.logoBaseHystory = new List<int>(this.logoBaseHystory);
-            car.hystory = new List<int>(this.hystory);
-            car.prevBet = this.prevBet?.Clone() as Bet;
-            car.currentBet = this.currentBet?.Clone() as Bet;
-            return car;
+            copy.logoBaseHystory = new List<int>(this.logoBaseHystory);
+            copy.hystory = new List<int>(this.hystory);
+            copy.prevBet = this.prevBet?.Clone() as Bet;
+            copy.currentBet = this.currentBet?.Clone() as Bet;
+            return copy;
 
         }
 
