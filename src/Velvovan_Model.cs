@@ -485,8 +485,8 @@ namespace Rulette
             for (int i = 0; i < ret.Length; i++)
             {
                 int curIdx = idx - neighborsCount + i;
-                if (curIdx < 0) curIdx += 37;
-                if (curIdx >= 37) curIdx -= 37;
+                if (curIdx < 0) curIdx += VelvovanTabs.ruletteWheel.Length;
+                if (curIdx >= VelvovanTabs.ruletteWheel.Length) curIdx -= VelvovanTabs.ruletteWheel.Length;
 
                 ret[i] = VelvovanTabs.ruletteWheel[curIdx];
             }
