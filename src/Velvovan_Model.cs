@@ -229,7 +229,6 @@ namespace Rulette
         public int GetLogBase(int curNumber, int prvNumber)
         {
             int i = 0;
-            bool logbaseDone = false;
             do
             {
                 // Offsets are tried in table order and the first whose selection contains
@@ -329,7 +328,6 @@ namespace Rulette
                 if (primeTotal.Contains(curNumber))
                 {
                     InfoString = "Текущий номер (" + curNumber.ToString() + ") попал в выборку. Принмаем логобазу " + log.ToString();
-                    logbaseDone = true;
                     return log;
                 }
                 else
@@ -337,7 +335,7 @@ namespace Rulette
                     InfoString = "Текущий номер не попал в выборку, продолжаем перебор логобазы.";
                     i++;
                 }
-            } while (i < VelvovanTabs.logs.Length & !logbaseDone);
+            } while (i < VelvovanTabs.logs.Length);
 
             InfoString = "Логобаза не найдена";
 
