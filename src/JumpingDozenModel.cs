@@ -63,7 +63,7 @@ namespace Rulette
         /// The seed is only 0–999, so models created in the same millisecond draw the same
         /// threshold sequence.
         /// </summary>
-        private Random rnd = new Random((int)DateTime.Now.Millisecond);
+        private Random rnd = new Random(DateTime.Now.Millisecond);
 
         private int betStartThreshold = 5; //сколько чисел подряд должны быть одинаковыми, чтоб начать ставить
 
