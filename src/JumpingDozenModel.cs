@@ -144,7 +144,7 @@ namespace Rulette
 
         private void ActionOnNumber(dozenType type, int number)
         {
-            Bet newBet = null;
+            Bet prevBet = null;
             Bet retBet = new Bet() { pass = true };
             List<int[]> stat = new List<int[]>();
             List<int[]> stat_woz = new List<int[]>();
@@ -157,13 +157,13 @@ namespace Rulette
             switch (type)
             {
                 case dozenType.columns:
-                    newBet = prevBetCol;
+                    prevBet = prevBetCol;
                     retBet = NewBetCol;
                     stat = colStat;
                     stat_woz = colStat_woz;
                     break;
                 case dozenType.dozens:
-                    newBet = prevBetDoz;
+                    prevBet = prevBetDoz;
                     retBet = NewBetDoz;
                     stat = dozStat;
                     stat_woz = dozStat_woz;
@@ -173,14 +173,14 @@ namespace Rulette
 
 
             //проверяем выйграли ли мы
-            if (newBet != null)
-                if (newBet.isWin(number))
+            if (prevBet != null)
+                if (prevBet.isWin(number))
                 {
                     // A win credits three times betAmount however many places were staked.
                     // Clearing prevBet resets the next stake to baseBet and stops betting until
                     // CheckPeriodic fires again.
-                    Bank += newBet.betAmount * 3;
-                    newBet = null;
+                    Bank += prevBet.betAmount * 3;
+                    prevBet = null;
                     switch (type)
                     {
                         case dozenType.columns: prevBetCol = null; break;
@@ -280,7 +280,7 @@ namespace Rulette
                         // the deductions are 2, 6, 18, 54.
                         retBet = new Bet()
                         {
-                            betAmount = newBet == null ? baseBet : newBet.betAmount * progress,
+                            betAmount = prevBet == null ? baseBet : prevBet.betAmount * progress,
                             blockNumbers = blockedPlaces,
                             type = betType,
                             owner = owner
