@@ -326,7 +326,7 @@ namespace Rulette
 
 
         }
-        private bool CheckPeriodic(List<int[]> dozStatistic, dozenType t)
+        private bool CheckPeriodic(List<int[]> stat, dozenType t)
         {
             //Лимит выдачи выигрышной ячейки
             int numberLimit = BetStartThreshold; /*сюда добавляется случайнычя часть*/
@@ -350,7 +350,7 @@ namespace Rulette
             List<int[]> Statistic = new List<int[]>();
             // 111 is the code of a zero-spin row, so only column or dozen hits take part in the
             // pattern.
-            foreach (var s in dozStatistic)
+            foreach (var s in stat)
                 if (ArToInt(s) != 111)
                     Statistic.Add(s);
 
@@ -372,7 +372,7 @@ namespace Rulette
             var dgv = DgvCol;
             if (t == dozenType.dozens) dgv = DgvDoz;
             //выставляем цвета совпадающих ячеек
-            for (int i = dozStatistic.LastIndexOf(Statistic[num - numberLimit - 1]); i < dozStatistic.Count; i++)
+            for (int i = stat.LastIndexOf(Statistic[num - numberLimit - 1]); i < stat.Count; i++)
                 foreach (DataGridViewCell cell in dgv.Rows[i].Cells)
                 {
                     if (cell.ColumnIndex < 3 && (int)cell.Value == 1)
