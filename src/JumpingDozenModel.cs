@@ -418,12 +418,11 @@ namespace Rulette
             // Encodes slots as 1s, 10s and 100s on top of 111: [1,0,0] gives 112, [0,1,0] gives
             // 121, [0,0,1] gives 211 and [0,0,0] gives 111.
             var sum = 111;
-            var k = 10;
-            var _k = 1;
+            var factor = 1;
             foreach (var i in Ar)
             {
-                sum += i * _k;
-                _k = _k * k;
+                sum += i * factor;
+                factor = factor * 10;
             }
             return sum;
         }
