@@ -39,7 +39,9 @@ namespace Rulette
                 buttons[number] = button;
             }
 
-            parent.NumberEntered += (s, e) => ShowBets();
+            System.EventHandler onNumber = (s, e) => ShowBets();
+            parent.NumberEntered += onNumber;
+            Closed += (s, e) => parent.NumberEntered -= onNumber;
             ShowBets();
         }
 
